@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class RotateToMovementDirection : MonoBehaviour {
+
+	private Rigidbody2D rigidBody;
+
+	// Use this for initialization
+	void Start () {
+		rigidBody = GetComponent<Rigidbody2D> ();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		Vector2 temp = rigidBody.velocity.normalized;
+		float angle = Mathf.Atan2(temp.y, temp.x) * Mathf.Rad2Deg;
+		gameObject.transform.eulerAngles = new Vector3(0, 0, angle);
+
+	}
+}

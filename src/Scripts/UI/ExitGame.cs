@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ExitGame : MonoBehaviour {
+
+	public ExitGame () {
+	
+	}
+	
+	public void exitTheGame() {
+		Application.Quit ();
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class PauseManager : MonoBehaviour {
+
+	public PauseManager() {
+	
+	}
+
+	public void PauseTheGame() {
+		PauseGame.TogglePause ();
+	}
+
+	public void ResumeTheGame() {
+		PauseGame.ForceResume ();
+	}
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
