@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +29,21 @@ public abstract class SceneTest {
 		T c = go.AddComponent<T>();
 		set?.Invoke(c);
 		return c;
+	}
+
+	protected static SoundManager Sound() {
+		GameObject go = Obj("SoundManager");
+		return Add<SoundManager>(go, s => {
+			s.efxSource = Add<AudioSource>(go);
+			s.efxRandSource = Add<AudioSource>(go);
+			s.musicSource = Add<AudioSource>(go);
+			s.neverOffSource = Add<AudioSource>(go);
+		});
+	}
+
+	protected static bool Played(AudioClip clip) {
+		SoundManager s = SoundManager.instance;
+		return new[] { s.efxSource, s.efxRandSource, s.neverOffSource }.Any(a => a.oneShots.Contains(clip));
 	}
 
 	protected static void Frame() {
