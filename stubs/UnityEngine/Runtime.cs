@@ -48,8 +48,12 @@ namespace UnityEngine {
 			up = true;
 		}
 
+		//The first touch also drives the mouse, as Unity's simulateMouseWithTouches does by default
 		public static void SetTouch(TouchPhase phase, float x, float y) {
 			current = new[] { new Touch { phase = phase, position = new Vector2(x, y) } };
+			MoveMouse(x, y);
+			down |= phase == TouchPhase.Began;
+			up |= phase == TouchPhase.Ended;
 		}
 
 		internal static void EndFrame() {

@@ -15,7 +15,9 @@ public class InputController : MonoBehaviour {
     /// Checks for touching and clicking
     /// </summary>
     private void Update() {
-        setMouse();
+        if (Input.touchCount == 0) { //A touch also reaches the mouse, so it is read once, as a touch
+            setMouse();
+        }
         setTouch();
     }
 
