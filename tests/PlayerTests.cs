@@ -121,6 +121,10 @@ public class PlayerTests : SceneTest {
 		Touch(TouchPhase.Ended, 2, 2.5f);
 		Assert.True(input.endPosition == new Vector2(2, 2.5f));
 		Assert.Single(Shots());
+		Camera.main.transform.position -= new Vector3(10, 0, 0);
+		Touch(TouchPhase.Began, 1, 1);
+		Touch(TouchPhase.Ended, 2, 1);
+		Assert.True(input.endPosition == new Vector2(-8, 1));
 	}
 
 	[Fact]

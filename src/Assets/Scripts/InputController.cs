@@ -54,7 +54,7 @@ public class InputController : MonoBehaviour {
 
             }
             else if (firstTouch.phase == TouchPhase.Ended) { //As long as the last position set wasn't from this event
-                if (startPosition.x >= 0) {//Check if another was detected and sent
+                if (startPosition != -Vector2.one) {//Check if another was detected and sent
 
                     endPosition = Utilities.screenToWorldUnits(firstTouch.position);
 
