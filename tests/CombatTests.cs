@@ -102,12 +102,15 @@ public class CombatTests : SceneTest {
 			return bat;
 		}
 		Bat(0.5f, false);
+		HealthController barrel = Add<HealthController>(Body("barrel", 40, "Barrier"), h => h.health = 10);
+		Bat(40.5f, false);
 		GameObject nibbler = Bat(20.5f, true), blocked = Bat(30.5f, true);
 		Engine.Run(0.4f);
 		Assert.Equal(9, health.health);
 		Assert.Equal(90, stamina.currentStamina);
 		Engine.Run(0.2f);
 		Assert.Equal(8, health.health);
+		Assert.Equal(8, barrel.health);
 		GameObject kamikaze = Bat(-0.5f, true);
 		Frame();
 		Frame();

@@ -100,6 +100,7 @@ public class EnemyAttackBehavior : MonoBehaviour
 			{
 				if(!StaminaAttack(coll.gameObject))
 				{
+					timeSinceLastAttack = attackRateInSeconds; //a health attack may have landed: it waits its rate too
 					return;
 				}
 				Utilities.PlayWorldSound(attackSound, true);
