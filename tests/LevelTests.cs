@@ -153,6 +153,8 @@ public class LevelTests : SceneTest {
 		save.setSound(true);
 		save.setMusic(false);
 		Assert.Equal(new[] { 7, 1, 0 }, new[] { "highestLevel", "sound", "music" }.Select(k => PlayerPrefs.GetInt(k)));
+		select.GetComponent<LevelSelectHelper>().setUpLevelSelect();
+		Assert.True(buttons[6].interactable);
 	}
 
 	[Fact]

@@ -57,6 +57,8 @@ public class LevelSelectHelper : MonoBehaviour
 		tempButton.interactable = level8;
 
 		go = GameObject.Find ("btnLevelBatHell");
-		go.SetActive (false); //Temp
+		if (go != null) { //Find sees it no more once it is hidden
+			go.SetActive (false); //Temp
+		}
 	}
 }
