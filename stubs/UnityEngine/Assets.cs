@@ -40,8 +40,10 @@ namespace UnityEngine {
 			isPlaying = true;
 		}
 
+		//Stop cuts the one-shots too, as in Unity
 		public void Stop() {
 			isPlaying = false;
+			oneShots.Clear();
 		}
 
 		public void Pause() {

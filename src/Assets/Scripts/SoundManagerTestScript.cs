@@ -60,8 +60,9 @@ public class SoundManagerTestScript : MonoBehaviour
             Debug.Log("Fireball Playing");
             hasFireballPlayed = true;
         }
-        else
+        else if (hasFireballPlayed) //Stop once the fireball is gone, not over each hurt sound
         {
+            hasFireballPlayed = false;
             Shoot.Stop();
             GotHurt.Stop();
         }
