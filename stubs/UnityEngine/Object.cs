@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using UnityEngine.SceneManagement;
 
 namespace UnityEngine {
 	public class Object {
@@ -65,6 +66,8 @@ namespace UnityEngine {
 		public string tag { get; set; } = "Untagged";
 		public Transform transform { get; }
 		public bool activeSelf => active;
+		//While a load unloads it, its scene is no longer loaded, as its objects' OnDestroy sees in Unity
+		public Scene scene => new Scene { name = kept ? "DontDestroyOnLoad" : Engine.sceneName, unloading = !kept && Engine.unloading };
 		public bool activeInHierarchy => active && ((object)transform.parentT == null || transform.parentT.gameObject.activeInHierarchy);
 		internal bool IsPrefab => prefab || ((object)transform.parentT != null && transform.parentT.gameObject.IsPrefab);
 

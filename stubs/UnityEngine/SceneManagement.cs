@@ -3,7 +3,10 @@ using System;
 
 namespace UnityEngine.SceneManagement {
 	public struct Scene {
+		internal bool unloading;
+
 		public string name { get; internal set; }
+		public bool isLoaded => !unloading;
 	}
 
 	public enum LoadSceneMode { Single, Additive }

@@ -13,6 +13,9 @@ public class RestartOnDeath : MonoBehaviour {
     /// </summary>
     void OnDestroy()
     {
+        if (!gameObject.scene.isLoaded) { //Destroyed by a load of another level, or by quitting: no restart
+            return;
+        }
         SceneManager.LoadScene(LevelToLoad);
     }
 }
