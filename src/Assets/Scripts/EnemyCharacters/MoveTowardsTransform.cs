@@ -34,6 +34,7 @@ public class MoveTowardsTransform : MoveBehavior {
 		if(diffFromPoint.magnitude < this.speed * Time.deltaTime)
 		{
 			thisTransform.position = PointToMoveTowards.position;
+			diffFromPoint = Vector2.zero; //there: it stops, not flies on past the point
 		}
 
 		//"smooths" the 'stopping' movement by "Normalizing" (down?) the difference between the point
