@@ -11,7 +11,7 @@ public class FindPlayerTransform : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		PlayerTransform = GameObject.FindGameObjectWithTag("Player").transform;
+		PlayerTransform = GameObject.FindGameObjectWithTag(TargetTag).transform;
 		
 	}
 	
