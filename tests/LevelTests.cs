@@ -211,8 +211,8 @@ public class LevelTests : SceneTest {
 		Assert.Equal(new[] { a, b, a }, new[] { sound.efxSource, sound.efxRandSource, sound.neverOffSource }.Select(s => s.oneShots.Single()));
 		Assert.InRange(sound.efxRandSource.pitch, 2, 3);
 		sound.RandomizeSfx(a, b);
-		Assert.Contains(sound.efxSource.clip, new[] { a, b });
-		Assert.True(sound.efxSource.isPlaying);
+		Assert.Contains(sound.efxRandSource.clip, new[] { a, b });
+		Assert.True(sound.efxRandSource.isPlaying);
 		sound.MuteSound();
 		Assert.True(sound.efxSource.mute && sound.efxRandSource.mute && sound.musicSource.mute);
 		sound.ToggleCanPlaySFX();

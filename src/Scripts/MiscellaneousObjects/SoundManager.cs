@@ -98,10 +98,10 @@ public class SoundManager : MonoBehaviour
 
 
 
-		efxSource.pitch = randomPitch;
-		efxSource.clip = clips[randomIndex];
+		efxRandSource.pitch = randomPitch;
+		efxRandSource.clip = clips[randomIndex];
 
-		efxSource.Play ();
+		efxRandSource.Play ();
 	}
     /// <summary>
     /// This plays a sound that will never be muted on the assumption if there is no music playing, then
