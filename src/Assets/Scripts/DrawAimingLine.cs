@@ -34,6 +34,7 @@ public class DrawAimingLine : MonoBehaviour {
         
 
         if (controller == null) { //if the object does not have the controller, then destroy this script
+            enabled = false; //Destroy waits for the frame's end: no Update before it
             Destroy(this);
             return;
         }
