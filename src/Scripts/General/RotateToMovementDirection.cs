@@ -12,6 +12,9 @@ public class RotateToMovementDirection : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		Vector2 temp = rigidBody.velocity.normalized;
+		if (temp == Vector2.zero) { //standing still: keep the last heading
+			return;
+		}
 		float angle = Mathf.Atan2(temp.y, temp.x) * Mathf.Rad2Deg;
 		gameObject.transform.eulerAngles = new Vector3(0, 0, angle);
 
