@@ -16,7 +16,8 @@ public class UnchildAllChildren : MonoBehaviour {
 	}
 	
 	public static void UnchildSpecific(Transform ownTrans, string name, bool resetScale){
-		foreach(Transform child in ownTrans){
+		for(int index = ownTrans.childCount - 1; index >= 0; index--){ //from the end: unchilding shifts the later ones
+			Transform child = ownTrans.GetChild(index);
 			if(child.name == name){
 				child.parent = null;
 				if(resetScale){
