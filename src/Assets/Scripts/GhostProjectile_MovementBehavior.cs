@@ -26,7 +26,7 @@ public class GhostProjectile_MovementBehavior : MonoBehaviour {
             READY();
         }
             
-        if (this.gameObject.transform.position.y >= startingPosition + riseDistance) {
+        if (this.gameObject.transform.position.y >= startingPosition + riseDistance && !isFiring) {
             AIM();
         }
     }
