@@ -32,12 +32,17 @@ static class Program {
 				continue;
 			}
 			float Number(int i) => float.Parse(words[i], CultureInfo.InvariantCulture);
-			switch (words[0]) {
-				case "press": Input.PressMouse(Number(1), Number(2)); Engine.RunFrame(1 / 60f); break;
-				case "drag": Input.MoveMouse(Number(1), Number(2)); Engine.RunFrame(1 / 60f); break;
-				case "release": Input.ReleaseMouse(Number(1), Number(2)); Engine.RunFrame(1 / 60f); break;
-				case "wait": Engine.Run(Number(1)); break;
-				default: Console.WriteLine("commands: press X Y, drag X Y, release X Y, wait S"); continue;
+			try {
+				switch (words[0]) {
+					case "press": Input.PressMouse(Number(1), Number(2)); Engine.RunFrame(1 / 60f); break;
+					case "drag": Input.MoveMouse(Number(1), Number(2)); Engine.RunFrame(1 / 60f); break;
+					case "release": Input.ReleaseMouse(Number(1), Number(2)); Engine.RunFrame(1 / 60f); break;
+					case "wait": Engine.Run(Number(1)); break;
+					default: throw new FormatException();
+				}
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { //an unknown command, or a number missing or not a number
+				Console.WriteLine("commands: press X Y, drag X Y, release X Y, wait S");
+				continue;
 			}
 			Console.WriteLine(Status());
 		}
