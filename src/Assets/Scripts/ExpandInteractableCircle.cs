@@ -22,7 +22,7 @@ public class ExpandInteractableCircle : MonoBehaviour {
             return; //We didn't hit it, exit
         }
 
-        IncreaseScaleOverTime expander = (IncreaseScaleOverTime)(GetComponent(typeof(IncreaseScaleOverTime)) as IncreaseScaleOverTime);
+        IncreaseScaleOverTime expander = GetComponent(typeof(IncreaseScaleOverTime)) as IncreaseScaleOverTime;
         expander.increasingMod = 1.0f;
 
     }
@@ -30,7 +30,7 @@ public class ExpandInteractableCircle : MonoBehaviour {
 
     private void despanCircle() {
        
-        IncreaseScaleOverTime expander = (IncreaseScaleOverTime)(GetComponent(typeof(IncreaseScaleOverTime)) as IncreaseScaleOverTime);
+        IncreaseScaleOverTime expander = GetComponent(typeof(IncreaseScaleOverTime)) as IncreaseScaleOverTime;
         expander.increasingMod = -1.0f;
 
     }

@@ -10,7 +10,7 @@ public class ExplosionDamager : MonoBehaviour {
 	
 	void OnTriggerEnter2D (Collider2D coll) {
         if (isTagValid(coll.gameObject.tag)) {
-            HealthController health = (HealthController)(coll.gameObject.GetComponent(typeof(HealthController)) as HealthController);
+            HealthController health = coll.gameObject.GetComponent(typeof(HealthController)) as HealthController;
             if (health) {//If the object has health, damage it
                 health.takeDamage(damage, DamageElementType.FIRE);
             }

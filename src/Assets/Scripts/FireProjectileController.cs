@@ -32,9 +32,9 @@ public class FireProjectileController : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        staminaControl = (StaminaController)(gameObject.GetComponent(typeof(StaminaController)) as StaminaController);
+        staminaControl = gameObject.GetComponent(typeof(StaminaController)) as StaminaController;
 
-        scaleCharged = (IncreaseScaleOverTime)(GetComponentInChildren(typeof(IncreaseScaleOverTime)) as IncreaseScaleOverTime);
+        scaleCharged = GetComponentInChildren(typeof(IncreaseScaleOverTime)) as IncreaseScaleOverTime;
 
     }
 
@@ -156,20 +156,20 @@ public class FireProjectileController : MonoBehaviour {
         if (chargedProjectileToFire != null && scaleCharged != null && scaleCharged.MaxReached) {
             if (flingForwardToFire) { //If we have a projectile and a scale and the scale is max, and we're the spring gun
 
-                projectileObject = Instantiate(chargedProjectileToFire, projectileSpawnPosition.position, projectileSpawnPosition.rotation) as GameObject;
+                projectileObject = Instantiate(chargedProjectileToFire, projectileSpawnPosition.position, projectileSpawnPosition.rotation);
                 projectileObject.GetComponent<Rigidbody2D>().velocity = velocity;
             } else {
-                projectileObject = Instantiate(chargedProjectileToFire, projectileSpawnPosition.position, projectileSpawnPosition.rotation) as GameObject;
+                projectileObject = Instantiate(chargedProjectileToFire, projectileSpawnPosition.position, projectileSpawnPosition.rotation);
                 Vector2 rotatedVelocityFirst = Quaternion.Euler(0, 0, splitAngle) * (Vector3)velocity;
                 projectileObject.GetComponent<Rigidbody2D>().velocity = rotatedVelocityFirst;
 
-                projectileObject = Instantiate(chargedProjectileToFire, projectileSpawnPosition.position, projectileSpawnPosition.rotation) as GameObject;
+                projectileObject = Instantiate(chargedProjectileToFire, projectileSpawnPosition.position, projectileSpawnPosition.rotation);
                 Vector2 rotatedVelocitySecond = Quaternion.Euler(0, 0, -splitAngle) * (Vector3)velocity;
                 projectileObject.GetComponent<Rigidbody2D>().velocity = rotatedVelocitySecond;
             }
         }
         else { //We don't have a scale or a charged projectile or we're the ice gun and it's not charged
-            projectileObject = Instantiate(projectileToFire, projectileSpawnPosition.position, projectileSpawnPosition.rotation) as GameObject;
+            projectileObject = Instantiate(projectileToFire, projectileSpawnPosition.position, projectileSpawnPosition.rotation);
             projectileObject.GetComponent<Rigidbody2D>().velocity = velocity;
         }
 

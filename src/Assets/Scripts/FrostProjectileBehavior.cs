@@ -11,7 +11,7 @@ public class FrostProjectileBehavior : MonoBehaviour {
 
    void OnCollisionEnter2D(Collision2D coll) {
         if (coll.gameObject.tag == enemyTriggeringTag) {
-            FreezeController freeze = (FreezeController)(coll.gameObject.GetComponent(typeof(FreezeController)) as FreezeController);
+            FreezeController freeze = coll.gameObject.GetComponent(typeof(FreezeController)) as FreezeController;
             if (freeze) {
                 freeze.freezeHit();
                 Utilities.PlayWorldSound(hitEnemySound, true);
@@ -24,7 +24,7 @@ public class FrostProjectileBehavior : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D coll) {
         if (coll.gameObject.tag == enemyTriggeringTag) {
-            FreezeController freeze = (FreezeController)(coll.gameObject.GetComponent(typeof(FreezeController)) as FreezeController);
+            FreezeController freeze = coll.gameObject.GetComponent(typeof(FreezeController)) as FreezeController;
             if (freeze) {
                 freeze.freezeHit();
                 Utilities.PlayWorldSound(hitEnemySound, true);

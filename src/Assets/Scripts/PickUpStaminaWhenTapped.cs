@@ -12,9 +12,9 @@ public class PickUpStaminaWhenTapped : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         PlayerRef = GameObject.FindGameObjectWithTag("Player");
-        PlayerStamina = (StaminaController)(PlayerRef.GetComponent(typeof(StaminaController)) as StaminaController);
+        PlayerStamina = PlayerRef.GetComponent(typeof(StaminaController)) as StaminaController;
         if(inputControllerLink == null) {
-            inputControllerLink = (InputController)(PlayerRef.GetComponent(typeof(InputController)) as InputController);
+            inputControllerLink = PlayerRef.GetComponent(typeof(InputController)) as InputController;
         }
     }
 

@@ -6,11 +6,11 @@ public class SoundOptionsHelper : MonoBehaviour {
     
     void OnEnable() {
         GameObject currentObject = GameObject.Find("btnMusic");
-        ToggleImageSprite toggleSprite = (ToggleImageSprite)(currentObject.GetComponent(typeof(ToggleImageSprite)) as ToggleImageSprite);
+        ToggleImageSprite toggleSprite = currentObject.GetComponent(typeof(ToggleImageSprite)) as ToggleImageSprite;
         toggleSprite.SetSprite(SoundManager.instance.canPlayMusic);
 
         currentObject = GameObject.Find("btnSFX");
-        toggleSprite = (ToggleImageSprite)(currentObject.GetComponent(typeof(ToggleImageSprite)) as ToggleImageSprite);
+        toggleSprite = currentObject.GetComponent(typeof(ToggleImageSprite)) as ToggleImageSprite;
         toggleSprite.SetSprite(SoundManager.instance.canPlaySFX);
     }
 

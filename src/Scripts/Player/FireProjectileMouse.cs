@@ -27,7 +27,7 @@ public class FireProjectileMouse : MonoBehaviour {
 		Vector2 startPosition = GameObject.FindGameObjectWithTag ("GameController").GetComponent<MouseControl> ().startTouchPosition;
 		Vector2 endPosition = GameObject.FindGameObjectWithTag("GameController").GetComponent<MouseControl>().endTouchPosition;
 
-		GameObject go = (GameObject) Instantiate(Projectile);
+		GameObject go = Instantiate(Projectile);
 		
 		go.transform.position = gameObject.transform.position;
 		

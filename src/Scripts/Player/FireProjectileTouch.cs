@@ -21,7 +21,7 @@ public class FireProjectileTouch : MonoBehaviour
         Vector2 startPosition = GameObject.FindGameObjectWithTag("GameController").GetComponent<TouchControlPullBack>().startTouchPosition;
         Vector2 endPosition = GameObject.FindGameObjectWithTag("GameController").GetComponent<TouchControlPullBack>().endTouchPosition;
 
-        GameObject go = (GameObject)Instantiate(Projectile);
+        GameObject go = Instantiate(Projectile);
 
         go.transform.position = gameObject.transform.position;
 

@@ -8,7 +8,7 @@ public class EmitBurst : MonoBehaviour {
 	public bool turnOffAfterBurst = true;
 	public void Emit(){
 		Debug.Log("here");
-		var ps =  GetComponent<ParticleSystem>() as ParticleSystem;
+		var ps = GetComponent<ParticleSystem>();
 
 		ps.startSpeed = ParticleSpeed;
 		if(turnOffAfterBurst){
