@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class ExitGame : MonoBehaviour {
 
-	public ExitGame () {
-	
-	}
-	
 	public void exitTheGame() {
 		Application.Quit ();
 	}

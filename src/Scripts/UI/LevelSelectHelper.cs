@@ -3,11 +3,6 @@ using UnityEngine.UI;
 
 public class LevelSelectHelper : MonoBehaviour 
 {
-	public LevelSelectHelper() 
-	{
-
-	}
-
 	void OnEnable() {
 		setUpLevelSelect ();
 	}

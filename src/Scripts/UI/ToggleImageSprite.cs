@@ -13,11 +13,6 @@ public class ToggleImageSprite : MonoBehaviour {
 	[HideInInspector]
 	public bool IsOn = true;
 
-	public ToggleImageSprite () 
-	{
-
-	}
-
 	public void ToggleSprites () 
 	{
 		if (IsOn) {

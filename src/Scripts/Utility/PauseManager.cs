@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class PauseManager : MonoBehaviour {
 
-	public PauseManager() {
-	
-	}
-
 	public void PauseTheGame() {
 		PauseGame.TogglePause ();
 	}

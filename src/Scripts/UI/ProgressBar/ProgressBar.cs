@@ -23,7 +23,7 @@ public class ProgressBar : MonoBehaviour {
 		
 		}
 
-		progressSlider = (Slider) base.gameObject.GetComponent(typeof(Slider));
+		progressSlider = (Slider) gameObject.GetComponent(typeof(Slider));
 		progressSlider.maxValue = totalNumberOfEnemies;
 		progressSlider.value = numberOfEnemiesKilled;
 	}

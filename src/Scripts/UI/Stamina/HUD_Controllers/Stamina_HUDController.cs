@@ -21,7 +21,7 @@ public class Stamina_HUDController : MonoBehaviour {
 			StaminaControl = (StaminaController)GameObject.FindGameObjectWithTag ("Player").GetComponent (typeof(StaminaController));
 		}
 		
-		staminaSlider = (Slider)base.gameObject.GetComponent (typeof(Slider));
+		staminaSlider = (Slider)gameObject.GetComponent (typeof(Slider));
 		staminaSlider.maxValue = StaminaControl.MaxStamina;
 		staminaSlider.value = StaminaControl.currentStamina;
 		healthBarImage.color = normalColor;
