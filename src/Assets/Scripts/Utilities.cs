@@ -22,8 +22,7 @@ public static class Utilities {
     }
 
     public static float Atan2Degrees(float y, float x) {
-        float degrees = Mathf.Rad2Deg * Mathf.Atan2(y, x);
-        return degrees;
+        return Mathf.Rad2Deg * Mathf.Atan2(y, x);
     }
 
     /// <summary>

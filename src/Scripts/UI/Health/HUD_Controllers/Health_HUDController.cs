@@ -20,9 +20,7 @@ public class Health_HUDController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Image tempImageComponent = GetComponent<Image> (); //For condensed code display
-		int tempInt = PlayerHealthController.health; //See above
-		tempImageComponent.sprite = HealthImages [tempInt % imageNumber];
+		GetComponent<Image> ().sprite = HealthImages [PlayerHealthController.health % imageNumber];
 		
 	}
 }

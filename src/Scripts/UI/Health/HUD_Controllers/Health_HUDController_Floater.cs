@@ -19,9 +19,7 @@ public class Health_HUDController_Floater : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		SpriteRenderer tempImageComponent = GetComponent<SpriteRenderer> (); //For condensed code display
-		int tempInt = PlayerHealthController.health; //See above
-		tempImageComponent.sprite = HealthImages [tempInt % imageNumber];
+		GetComponent<SpriteRenderer> ().sprite = HealthImages [PlayerHealthController.health % imageNumber];
 		
 	}
 }
