@@ -87,7 +87,7 @@ public class EnemySpawner : MonoBehaviour
 		Instantiate(this.enemyToSpawn, spawnTransform.position, spawnTransform.rotation);
 
 		timeSinceLastEnemySpawned = delayBetweenEachSpawnInSeconds;
-		numberOfEnemiesSpawnedSoFar += this.numberOfEnmiesToSpawnAtOnce;
+		numberOfEnemiesSpawnedSoFar += this.numberOfEnemiesToSpawnAtOnce;
 
 	}
 
@@ -113,7 +113,7 @@ public class EnemySpawner : MonoBehaviour
 	public float timeToStartSpawningInSeconds;
 	private float timeSinceLastEnemySpawned;
 	public int numberOfEnemiesToSpawnInTotal = 1;
-	private int numberOfEnmiesToSpawnAtOnce = 1;
+	private int numberOfEnemiesToSpawnAtOnce = 1;
 	
 	//more important than the the number of enemies to spawn is the rate at which they spawn.
 	public float delayBetweenEachSpawnInSeconds = 5;

@@ -20,7 +20,7 @@ public class MoveBatToWaypoints : MonoBehaviour {
 	private int currentWaypointIndex = 0;
 
 	// Use this for initialization
-	private List<GameObject> wayponts = new List<GameObject>();
+	private List<GameObject> waypoints = new List<GameObject>();
 
 	void Start () {
 
@@ -30,7 +30,7 @@ public class MoveBatToWaypoints : MonoBehaviour {
 		
 		foreach(GameObject waypoint in waypointArray)
 		{
-			wayponts.Add(waypoint);
+			waypoints.Add(waypoint);
 		}
 
 		moveTowardsTransControl = this.gameObject.GetComponent(typeof(MoveTowardsTransform)) as MoveTowardsTransform ;
@@ -66,7 +66,7 @@ public class MoveBatToWaypoints : MonoBehaviour {
 		}
 
 
-		GameObject waypoint = wayponts.Find(x => x.name == waypointNames[currentWaypointIndex]);
+		GameObject waypoint = waypoints.Find(x => x.name == waypointNames[currentWaypointIndex]);
 
 
 		if(waypoint != null)

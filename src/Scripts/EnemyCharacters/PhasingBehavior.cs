@@ -29,7 +29,7 @@ public class PhasingBehavior : MonoBehaviour
 
 
 	private DestroyOnCollisionWithTag destroyOnCollisionWithTag;
-	private HealthController heathController;
+	private HealthController healthController;
 	private FreezeController freezeController;
 	private SpriteRenderer objectsSprite;
 
@@ -37,7 +37,7 @@ public class PhasingBehavior : MonoBehaviour
 	void Start () 
 	{
 		destroyOnCollisionWithTag = this.gameObject.GetComponent(typeof(DestroyOnCollisionWithTag)) as DestroyOnCollisionWithTag;
-		heathController = this.gameObject.GetComponent(typeof(HealthController)) as HealthController;
+		healthController = this.gameObject.GetComponent(typeof(HealthController)) as HealthController;
 		freezeController = this.gameObject.GetComponent(typeof(FreezeController)) as FreezeController;
 
 		objectsSprite = this.gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer;
@@ -71,7 +71,7 @@ public class PhasingBehavior : MonoBehaviour
 	{
 		//make sure components that can't hurt the player are disabled so theres no chance of it dealing damage in 'ghost mode'
 		//and setting the vulnerabilities to 'true' to prevent the ghost respawning orbs when hit
-		setInvulnerabilites(true);
+		setInvulnerabilities(true);
 
 		//lower the alpha value of the bat's sprite
 		objectsSprite.color = new Color(1f, 1f, 1f, this.phasedAlphaValue);
@@ -94,7 +94,7 @@ public class PhasingBehavior : MonoBehaviour
 
 		//make sure components that can't hurt the player are disabled so theres no chance of it dealing damage in 'ghost mode'
 		//and setting the vulnerabilities to 'false' so the ghost can respawn orbs again
-		setInvulnerabilites(false);
+		setInvulnerabilities(false);
 		
 		//make the alpha back to 255 (full visibiltiy)
 		
@@ -114,16 +114,16 @@ public class PhasingBehavior : MonoBehaviour
 	/// and sets the 'vulnerable' state of those components the same as the value passed into this function.
 	/// </summary>
 	/// <param name="isInvulnerable">If set to <c>true</c> is invulnerable.</param>
-	private void setInvulnerabilites(bool isInvulnerable)
+	private void setInvulnerabilities(bool isInvulnerable)
 	{
 		if(destroyOnCollisionWithTag != null)
 		{
 			destroyOnCollisionWithTag.invulnerable = isInvulnerable;
 		}
 		
-		if(heathController != null)
+		if(healthController != null)
 		{
-			heathController.invulnerable = isInvulnerable;
+			healthController.invulnerable = isInvulnerable;
 		}
 
 		if(freezeController != null)

@@ -24,7 +24,7 @@ public class FreezeController : MonoBehaviour {
 
     public AudioClip freezingSound;
     public AudioClip unfreezingSound;
-	//makes it invulnerable to attacks if it's set to TRUE, BUT NOT invulnerable through heathController
+	//makes it invulnerable to attacks if it's set to TRUE, BUT NOT invulnerable through HealthController
 	[HideInInspector]
 	public bool invulnerable = false;
 
