@@ -61,8 +61,8 @@ public class DrawAimingLine : MonoBehaviour {
         distanceToLeftEdge /= ScaleDivisor;
         drawnLine.transform.localScale = new Vector3(distanceToLeftEdge, 1f, 1f);//Scales it accordingly
 
-        Vector2 angle = playerInput.normalized;//Only direction that player wants to move
-        float degrees = Mathf.Atan2(angle.y, angle.x) * Mathf.Rad2Deg;//Converts from radians to degrees
+        Vector2 direction = playerInput.normalized;//Only direction that player wants to move
+        float degrees = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;//Converts from radians to degrees
         drawnLine.transform.eulerAngles = new Vector3(0, 0, degrees);
 	}
 }

@@ -40,14 +40,14 @@ public class IncreaseScaleOverTime : MonoBehaviour {
 		if (!MaxReached) {
 			float newXScale = this.gameObject.transform.localScale.x;
 			float newYScale = this.gameObject.transform.localScale.y;
-			float temp = Time.deltaTime * ScalePerSecond * increasingMod;
+			float scaleChange = Time.deltaTime * ScalePerSecond * increasingMod;
 
 			if (XScale) {
-				newXScale += temp;
+				newXScale += scaleChange;
 				newXScale = Mathf.Clamp (newXScale, MinScale, MaxScale);
 			}
 			if(YScale) {
-				newYScale += temp;
+				newYScale += scaleChange;
 				newYScale = Mathf.Clamp (newYScale, MinScale, MaxScale);
 			}
 
@@ -70,14 +70,14 @@ public class IncreaseScaleOverTime : MonoBehaviour {
 		if(!MinReached) {
 			float newXScale = this.gameObject.transform.localScale.x;
 			float newYScale = this.gameObject.transform.localScale.y;
-			float temp = Time.deltaTime * ScalePerSecond * increasingMod;
+			float scaleChange = Time.deltaTime * ScalePerSecond * increasingMod;
 			
 			if (XScale) {
-				newXScale += temp;
+				newXScale += scaleChange;
 				newXScale = Mathf.Clamp (newXScale, MinScale, MaxScale);
 			}
 			if(YScale) {
-				newYScale += temp;
+				newYScale += scaleChange;
 				newYScale = Mathf.Clamp (newYScale, MinScale, MaxScale);
 			}
 			

@@ -11,11 +11,11 @@ public class RotateToMovementDirection : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector2 temp = rigidBody.velocity.normalized;
-		if (temp == Vector2.zero) { //standing still: keep the last heading
+		Vector2 direction = rigidBody.velocity.normalized;
+		if (direction == Vector2.zero) { //standing still: keep the last heading
 			return;
 		}
-		float angle = Mathf.Atan2(temp.y, temp.x) * Mathf.Rad2Deg;
+		float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
 		gameObject.transform.eulerAngles = new Vector3(0, 0, angle);
 
 	}
